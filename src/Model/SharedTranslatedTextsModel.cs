@@ -114,6 +114,9 @@ namespace OBLAVIK.GUS.Model
             IsAvailableText = "";
             ProjectText = "";
             CfgProjectText = "";
+            ActiveProjectText = "";
+            SaveText = "";
+            CancelText = "";
         }
     }
 }
