@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using OBLAVIK.GUS.Simulation;
+using OBLAVIK.GUS.Support;
 using OBLAVIK.GUS.Support.Ioc;
 using OBLAVIK.Support.Interfaces;
 using OBLAVIK.Support.Interfaces.Ioc;
@@ -11,7 +13,8 @@ using Xunit;
 namespace OBLAVIK.GUS.Tests
 {
     /// <summary>
-    /// Does the library caller's part: a container holding a Translator on Texts.csv.
+    /// Does the library caller's part: a container holding a Translator on Texts.csv and the
+    /// simulated device's factory under the driver "Sim" (and a failing one under "Failing").
     /// </summary>
     public abstract class Caller
     {
@@ -20,14 +23,39 @@ namespace OBLAVIK.GUS.Tests
 
         static Caller()
         {
+            var factories = new GusComponentFactoryFactory();
+            factories.Add("Sim", new SimulatedGusFactory());
+            factories.Add("Failing", new FailingGusFactory());
             var container = new Container();
             container.RegisterInstance<ITranslator>(Translator);
+            container.RegisterInstance<IGusComponentFactoryFactory>(factories);
             ContainerProvider.ContainerProviderFunc = () => container;
         }
 
         protected Caller()
         {
             Translator.CurrentLanguage = "en";
+        }
+
+        private class FailingGus : SimulatedGus
+        {
+            protected override string GetStatus()
+            {
+                throw new InvalidOperationException("device lost");
+            }
+        }
+
+        private class FailingGusFactory : IGusComponentFactory
+        {
+            public IGus Create(string componentName)
+            {
+                return new FailingGus();
+            }
+
+            public IGus Create(string componentName, string id)
+            {
+                return new FailingGus();
+            }
         }
     }
 }
