@@ -63,6 +63,7 @@ namespace OBLAVIK.GUS.Tests
             var list = target.IDeviceInfoConfig;
             var source = NewDevice("2", 10, null);
             source.IsAvailable = false;
+            source.RuntimeConfig.GusCallTimeOutMs = 500;
             source.IDeviceInfoConfig.Add(new DeviceInfo());
             target.CopyToThis(source);
             Assert.Equal(new object[] { "2", "Rig 2", "Driver 2", "App 2", "Dev 2", "2.prj", false },
@@ -70,6 +71,7 @@ namespace OBLAVIK.GUS.Tests
                     target.ProjectFilePath, target.IsAvailable });
             Assert.Equal(10, target.RuntimeConfig.StatusPollingIntervalSec);
             Assert.Null(target.RuntimeConfig.DeviceInfoPollingIntervalSec);
+            Assert.Equal(500, target.RuntimeConfig.GusCallTimeOutMs);
             Assert.Same(list, target.IDeviceInfoConfig);
             Assert.Equal(source.IDeviceInfoConfig, target.IDeviceInfoConfig);
 

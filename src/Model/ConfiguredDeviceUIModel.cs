@@ -175,11 +175,13 @@ namespace OBLAVIK.GUS.Model
                     // missing interval turns into an empty string, which clears it.
                     RuntimeConfig.StatusPollingIntervalStr = fromDeviceObj.IRuntimeConfig.StatusPollingIntervalSec.ToString();
                     RuntimeConfig.DeviceInfoPollingIntervalStr = fromDeviceObj.IRuntimeConfig.DeviceInfoPollingIntervalSec.ToString();
+                    RuntimeConfig.GusCallTimeOutMs = fromDeviceObj.IRuntimeConfig.GusCallTimeOutMs;
                 }
                 else
                 {
                     RuntimeConfig.StatusPollingIntervalStr = null;
                     RuntimeConfig.DeviceInfoPollingIntervalStr = null;
+                    RuntimeConfig.GusCallTimeOutMs = null;
                 }
 
                 // The existing list is reused and refilled so any holder of it sees the new
