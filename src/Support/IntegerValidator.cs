@@ -23,15 +23,15 @@ namespace OBLAVIK.GUS.Support
 
         internal ITranslator Translator { get; set; }
 
-        public string Validate(int? strToValidate)
+        public string Validate(int? valueToValidate)
         {
             string retVal = string.Empty;
 
             // A missing value fails as well, so an empty field is reported with the same range
             // message.
-            if (!strToValidate.HasValue ||
-                strToValidate < MinInclusive ||
-                strToValidate > MaxInclusive)
+            if (!valueToValidate.HasValue ||
+                valueToValidate < MinInclusive ||
+                valueToValidate > MaxInclusive)
             {
                 // The translated "Value Between" text is used as a format string with the property
                 // name as {0}, the minimum as {1} and the maximum as {2}.
