@@ -89,7 +89,7 @@ namespace OBLAVIK.GUS.Model
                         return;
                     }
 
-                    StatusPollingIntervalSec = (int) intValue;
+                    StatusPollingIntervalSec = intValue;
                     OnPropertyChanged("StatusPollingIntervalStr");
                 }
             }
@@ -134,7 +134,7 @@ namespace OBLAVIK.GUS.Model
                         return;
                     }
 
-                    DeviceInfoPollingIntervalSec = (int) intValue;
+                    DeviceInfoPollingIntervalSec = intValue;
                     OnPropertyChanged("DeviceInfoPollingIntervalStr");
                 }
             }
@@ -183,24 +183,24 @@ namespace OBLAVIK.GUS.Model
             {
                 // The translated field label is the property name in the error message, so the
                 // message follows the current language.
-                var retVal = new IntegerValidator()
+                var validator = new IntegerValidator()
                 {
                     MinInclusive = PollingIntervalMinInclusiveValue,
                     MaxInclusive = PollingIntervalMaxInclusiveValue,
                     PropertyName = StatusPollingIntervalTxt
                 };
-                return retVal.Validate(StatusPollingIntervalSec);
+                return validator.Validate(StatusPollingIntervalSec);
             }
 
             public string ValidateDeviceInfoPollingInterval()
             {
-                var retVal = new IntegerValidator()
+                var validator = new IntegerValidator()
                 {
                     MinInclusive = PollingIntervalMinInclusiveValue,
                     MaxInclusive = PollingIntervalMaxInclusiveValue,
                     PropertyName = DeviceInfoPollingIntervalTxt
                 };
-                return retVal.Validate(DeviceInfoPollingIntervalSec);
+                return validator.Validate(DeviceInfoPollingIntervalSec);
             }
 
             /// <summary>
