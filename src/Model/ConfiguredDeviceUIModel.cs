@@ -97,13 +97,12 @@ namespace OBLAVIK.GUS.Model
                 var iconfig = device.IRuntimeConfig;
                 if (iconfig != null)
                 {
-                    ConfiguredDeviceRuntimeUIModel config = new ConfiguredDeviceRuntimeUIModel();
+                    RuntimeConfig = new ConfiguredDeviceRuntimeUIModel
                     {
-                        config.DeviceInfoPollingIntervalSec = iconfig.DeviceInfoPollingIntervalSec;
-                        config.StatusPollingIntervalSec = iconfig.StatusPollingIntervalSec;
-                        config.GusCallTimeOutMs = iconfig.GusCallTimeOutMs;
+                        DeviceInfoPollingIntervalSec = iconfig.DeviceInfoPollingIntervalSec,
+                        StatusPollingIntervalSec = iconfig.StatusPollingIntervalSec,
+                        GusCallTimeOutMs = iconfig.GusCallTimeOutMs
                     };
-                    RuntimeConfig = config;
                 }
             }
         }
