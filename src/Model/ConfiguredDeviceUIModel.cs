@@ -150,10 +150,7 @@ namespace OBLAVIK.GUS.Model
         /// </summary>
         public virtual void CopyToThis(ConfiguredDeviceUIModel fromDeviceObj)
         {
-            if (fromDeviceObj == null)
-            {
-            }
-            else
+            if (fromDeviceObj != null)
             {
                 Id = fromDeviceObj.Id;
                 Name = fromDeviceObj.Name;
