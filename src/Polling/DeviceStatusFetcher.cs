@@ -102,7 +102,7 @@ namespace OBLAVIK.GUS.Polling
 
                 if (GusComponent != null)
                 {
-                    var status = DoFetchStatus();
+                    DoFetchStatus();
                 }
             }
         }
@@ -255,8 +255,7 @@ namespace OBLAVIK.GUS.Polling
                     var gusComponentFactoryFactory = container.GetInstance<Support.IGusComponentFactoryFactory>();
                     var gusComponentFactory = gusComponentFactoryFactory.Create(DeviceModel.Driver);
 
-                    var gusComponent = gusComponentFactory.Create(DeviceModel.Driver, DeviceModel.Id);
-                    return gusComponent;
+                    return gusComponentFactory.Create(DeviceModel.Driver, DeviceModel.Id);
                 }
                 catch (Exception exception)
                 {
